@@ -17,6 +17,113 @@ namespace PTtestDemo
 {
     public partial class Form1 : Form
     {
+        // ESC @, the printer's initialise command.
+        private readonly byte[] cls = new byte[] { 0x1B, 0x40 };
+        private const string CRLF = "\r\n";
+        private string EncodingType = "GB2312";
+        private TcpClient printerClient;
+
+        private bool Connect_Printer()
+        {
+            Close_Printer();
+            try
+            {
+                printerClient = new TcpClient();
+                printerClient.Connect(ipAddressControl1.Text.Trim(), 9100);
+                return true;
+            }
+            catch (Exception)
+            {
+                Close_Printer();
+                MessageBox.Show("打印机连接失败!\r\n(Printer connection failed!)");
+                return false;
+            }
+        }
+
+        private void SendData_Printer(byte[] data)
+        {
+            printerClient.GetStream().Write(data, 0, data.Length);
+        }
+
+        private void SendData_Printer(string text)
+        {
+            SendData_Printer(Encoding.GetEncoding(EncodingType).GetBytes(text));
+        }
+
+        private void Close_Printer()
+        {
+            if (printerClient != null)
+                printerClient.Close();
+            printerClient = null;
+        }
+
+        private void show_groupbox(GroupBox box, int x, int y)
+        {
+            box.Location = new Point(x, y);
+            box.Visible = true;
+            box.BringToFront();
+        }
+
+        private void RecAppendzpl(string text)
+        {
+            textBox_zplsend.AppendText(text);
+        }
+
+        private string HexStrToStr(string[] hexStrings, Encoding encoding)
+        {
+            byte[] bytes = new byte[hexStrings.Length];
+            for (int i = 0; i < hexStrings.Length; i++)
+                bytes[i] = Convert.ToByte(hexStrings[i], 16);
+            return encoding.GetString(bytes);
+        }
+
+        private void timer1_Tick(object sender, EventArgs e)
+        {
+            // button42 has sent once already, so copies - 1 ticks send again and the next one stops.
+            if (--printcont1 <= 0)
+            {
+                timer1.Stop();
+                return;
+            }
+            if (Connect_Printer())
+            {
+                SendData_Printer(textBox_zplsend.Text);
+                Close_Printer();
+            }
+        }
+
+        private void Delay(int ms)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(1);
+            }
+        }
+
+        private void HttpDownloadFile(string url, string fileName)
+        {
+            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Languages", fileName);
+            progressBar_appdownload.Value = 0;
+            using (System.Net.WebResponse response = System.Net.WebRequest.Create(url).GetResponse())
+            using (Stream input = response.GetResponseStream())
+            using (FileStream output = File.Create(path))
+            {
+                byte[] buffer = new byte[4096];
+                long received = 0;
+                int read;
+                while ((read = input.Read(buffer, 0, buffer.Length)) > 0)
+                {
+                    output.Write(buffer, 0, read);
+                    received += read;
+                    if (response.ContentLength > 0)
+                        progressBar_appdownload.Value = (int)Math.Min(100, received * 100 / response.ContentLength);
+                    Application.DoEvents();
+                }
+            }
+            progressBar_appdownload.Value = 100;
+        }
 
         #region TSPL
         private void button_zplPrintTest_Click(object sender, EventArgs e)

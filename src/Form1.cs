@@ -1,5 +1,4 @@
 using IPAddressControlLib;
-using libUsbContorl;
 using RestSharp;
 using RestSharp.Serialization.Json;
 using System;
@@ -17,7 +16,41 @@ namespace PTtestDemo
 {
     public partial class Form1 : Form
     {
+        private bool g_is_chn, g_is_eng, g_has_languages;
+        private bool gb_is_esc, gb_is_tspl, gb_is_zpl;
+        private string selectFiles, successSet, successSettitle, bmpTitle, bmpContent, outRange, outRangeTitle;
+        private string invaildWarn, delFontTitle, delFontLable, okbutton, contentNull, contentInvaild, statusLabel;
+        private int printcont1;
+        // Dots per millimetre: 8 for a 203 dpi head, 12 for 300 dpi.
+        private int dpi = 8;
 
+        public Form1()
+        {
+            InitializeComponent();
+            if (System.Globalization.CultureInfo.CurrentUICulture.TwoLetterISOLanguageName == "zh")
+                g_is_chn = true;
+            else
+                g_is_eng = true;
+            string languages = AppDomain.CurrentDomain.BaseDirectory + "Languages";
+            g_has_languages = System.IO.Directory.Exists(languages) && System.IO.Directory.GetFiles(languages, "*.lng").Length > 0;
+            refreshcombobox();
+        }
+
+        /// <summary>
+        /// Empties exactly the lists that refreshcombobox fills with Items.Add.
+        /// </summary>
+        private void cleancombobox()
+        {
+            ComboBox[] filled = { comboBox_esc, comboBox_LEDSetting, comboBox_PECopy, comboBox_PrintDirection,
+                comboBox_cutter_buzzes, comboBox_modechanged, comboBox1_demoo, comboBox1_demo, comboBox_AutoDisconnect,
+                comboBox_FontB, comboBoxMACAddress, comboBox_SetQRCode, comboBox_DHCPMode, comboBox_USBSerialNUM,
+                comboBox_ResetFunction, comboBox2_usb, comboBox_gap_detection, comboBox_DHCP_setting, comboBox1_direction,
+                comboBox__sensor_sensitivity_select, comboBox__prevent_Sticky_paper, comboBox_reprint, comboBox2_printcount,
+                comboBox_PrintWidth, comboBox1_directio, comboBox_zplPrintmode, comboBox_zplPaperType, comboBox_zplDirect,
+                comboBox_TearFunc };
+            foreach (ComboBox box in filled)
+                box.Items.Clear();
+        }
 
         /// <summary>
         /// Fills every option list and message text for the current language, gives each list its
