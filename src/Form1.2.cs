@@ -104,7 +104,7 @@ namespace PTtestDemo
 
         private void HttpDownloadFile(string url, string fileName)
         {
-            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Languages", fileName);
+            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory + "Languages", fileName);
             progressBar_appdownload.Value = 0;
             using (System.Net.WebResponse response = System.Net.WebRequest.Create(url).GetResponse())
             using (Stream input = response.GetResponseStream())
