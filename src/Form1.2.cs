@@ -29,7 +29,7 @@ namespace PTtestDemo
             try
             {
                 printerClient = new TcpClient();
-                printerClient.Connect(ipAddressControl1.Text.Trim(), 9100);
+                printerClient.Connect(ipAddressControl1.Text, 9100);
                 return true;
             }
             catch (Exception)

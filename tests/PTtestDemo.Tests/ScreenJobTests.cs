@@ -31,10 +31,10 @@ namespace PTtestDemo.Tests
         {
             using (Form1 form = Open(culture))
             {
-                Assert.Equal(new[] { mode }, form.Get<ComboBox>("comboBox_modechanged").Items.Cast<string>().Take(1));
-                Assert.Equal(new[] { status }, form.Get<ComboBox>("comboBox_esc").Items.Cast<string>().Distinct().Take(1));
+                Assert.Equal(mode, form.Get<ComboBox>("comboBox_modechanged").Items[0]);
+                Assert.Equal(status, form.Get<ComboBox>("comboBox_esc").Items[0]);
                 Assert.Equal(4, form.Get<ComboBox>("comboBox_esc").Items.Count);
-                Assert.All(Lists(form), list => Assert.NotEqual(0, list.Items.Count));
+                Assert.All(Lists(form), list => Assert.NotEmpty(list.Items));
                 Control.ControlCollection top = form.Controls;
                 Assert.True(top.GetChildIndex(form.Get<GroupBox>("groupBox_basicfunction")) < top.GetChildIndex(form.Get<GroupBox>("tspl_basic_set")));
                 Assert.True(top.GetChildIndex(form.Get<GroupBox>("groupBox_basicfunction")) < top.GetChildIndex(form.Get<GroupBox>("groupBox_zpl")));
@@ -190,7 +190,8 @@ namespace PTtestDemo.Tests
             }
             finally
             {
-                Directory.Delete(Languages, true);
+                if (Directory.Exists(Languages))
+                    Directory.Delete(Languages, true);
             }
         }
 
