@@ -46,11 +46,6 @@ namespace PTtestDemo.Tests
             return (T)typeof(Form1).GetField(name, Private).GetValue(form);
         }
 
-        public static void Set(this Form1 form, string name, object value)
-        {
-            typeof(Form1).GetField(name, Private).SetValue(form, value);
-        }
-
         public static object Call(this Form1 form, string name, params object[] args)
         {
             try
