@@ -87,7 +87,7 @@ namespace PTtestDemo
             }
             if (Connect_Printer())
             {
-                SendData_Printer(textBox_zplsend.Text);
+                SendData_Printer(zplSendData);
                 Close_Printer();
             }
         }
@@ -142,15 +142,18 @@ namespace PTtestDemo
 
             // 根据选择的dpi进行打印200和300，以兼容不同分辨率的打印机
 
+            // A size entered in centimetres or inches is turned into millimetres first.
+            double unit = radioButton_zplCM.Checked ? 10 : radioButton_zplINCH.Checked ? 25.4 : 1;
+
             int iwidth, iheight, icopy,itearshift;
             try
             {
-                // Width and height are entered in millimetres and multiplied by dots per
+                // Width and height, in millimetres after the unit above, are multiplied by dots per
                 // millimetre, so a 60 mm label at 8 dpi becomes 480 dots and at 12 dpi becomes 720
                 // dots. A non-numeric entry throws FormatException and stops here, before anything
                 // reaches the printer.
-                iwidth = Convert.ToInt32(textBox_zplWidth.Text.Trim()) * dpi;
-                iheight = Convert.ToInt32(textBox_zplHeight.Text.Trim()) * dpi;
+                iwidth = (int)(Convert.ToInt32(textBox_zplWidth.Text.Trim()) * unit * dpi);
+                iheight = (int)(Convert.ToInt32(textBox_zplHeight.Text.Trim()) * unit * dpi);
                 icopy = Convert.ToInt32(textBox_zplPrintTest.Text.Trim());
                 itearshift = Convert.ToInt32(textBox_zplTearshift.Text.Trim());
             }
@@ -170,8 +173,8 @@ namespace PTtestDemo
             // The same text boxes are parsed again here, and the try block above has already
             // proved they are numeric. label_width and label_height therefore always equal iwidth
             // and iheight.
-            int label_width = int.Parse(textBox_zplWidth.Text.Trim()) * dpi;
-            int label_height = int.Parse(textBox_zplHeight.Text.Trim()) * dpi;
+            int label_width = (int)(int.Parse(textBox_zplWidth.Text.Trim()) * unit * dpi);
+            int label_height = (int)(int.Parse(textBox_zplHeight.Text.Trim()) * unit * dpi);
 
             zpl_test += "^CFD,40,20";
             zpl_test += "^FO" + (5 * dpi).ToString() + "," + (5 * dpi).ToString();
@@ -335,7 +338,7 @@ namespace PTtestDemo
                     Close_Printer();
                 }
             }
-
+            deletFontform.Dispose();
         }
 
         private void button_printfontlist_Click(object sender, EventArgs e)
@@ -352,7 +355,8 @@ namespace PTtestDemo
         private void button_selectDownloadFont_Click(object sender, EventArgs e)
         {
             OpenFileDialog openFileFolderdetal = new OpenFileDialog();
-            openFileFolderdetal.Multiselect = true;
+            // One file is uploaded at a time.
+            openFileFolderdetal.Multiselect = false;
             openFileFolderdetal.Title = selectFiles;
             openFileFolderdetal.Filter = "TTF(*.TTF)|*.TTF|ZPL(*.ZPL)|*.ZPL|All File(*.*)|*.*";
 
@@ -468,13 +472,23 @@ namespace PTtestDemo
         private void button42_Click_1(object sender, EventArgs e)
         {
             //发送
+            // The raw text is encoded with EncodingType. If the hex checkbox is on, the text box
+            // holds space-separated hex pairs, and the bytes they stand for are sent; an entry
+            // that is not a hex byte stops here, before anything reaches the printer.
+            try
+            {
+                zplSendData = checkBox_zplhex.Checked
+                    ? Array.ConvertAll(textBox_zplsend.Text.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries), pair => Convert.ToByte(pair, 16))
+                    : System.Text.Encoding.GetEncoding(EncodingType).GetBytes(textBox_zplsend.Text);
+            }
+            catch
+            {
+                MessageBox.Show("十六进制数据不正确!\r\n(Incorrect hex data!)");
+                return;
+            }
             if (Connect_Printer())
             {
-                // The raw text is encoded with EncodingType and sent as-is, without hex
-                // conversion. If the hex checkbox is on, the text box holds hex pairs, and those
-                // characters are what get sent.
-                byte[] data = System.Text.Encoding.GetEncoding(EncodingType).GetBytes(textBox_zplsend.Text);
-                SendData_Printer(data);
+                SendData_Printer(zplSendData);
                 Close_Printer();
             }
 
@@ -960,9 +974,8 @@ namespace PTtestDemo
 
                     byte[] command = new byte[] { 0x1F, 0x1B, 0x1F, 0xB1, 0x02, 0x03, 0x04 };
                     SendData_Printer(command);
-                    // Unlike the other handlers, this branch never calls Close_Printer after
-                    // sending.
                     SendData_Printer(sendData);
+                    Close_Printer();
                 }
             }
         }

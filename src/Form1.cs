@@ -21,6 +21,8 @@ namespace PTtestDemo
         private string selectFiles, successSet, successSettitle, bmpTitle, bmpContent, outRange, outRangeTitle;
         private string invaildWarn, delFontTitle, delFontLable, okbutton, contentNull, contentInvaild, statusLabel;
         private int printcont1;
+        // The bytes button42 sent, which timer1 sends again.
+        private byte[] zplSendData;
         // Dots per millimetre: 8 for a 203 dpi head, 12 for 300 dpi.
         private int dpi = 8;
 

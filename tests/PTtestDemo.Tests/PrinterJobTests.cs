@@ -21,15 +21,28 @@ namespace PTtestDemo.Tests
         }
 
         [Fact]
-        public void ZplTestLabelSendsClsThenTheLabelAndABadSizeSendsNothing()
+        public void ZplTestLabelSendsClsThenTheLabelInTheChosenUnitAndABadSizeSendsNothing()
         {
+            byte[] label = Bytes(Cls, "^XA\r\n^CFD,40,20^FO40,40^FDPrinter Test!^FS\r\n^FO120,120^FDSpeed 2^FS\r\n"
+                + "^FO120,200^FDDensity 7^FS\r\n^FO176,256^FWN,0^SN0001,1,Y^FS\r\n"
+                + "^FO16,16^GB448,288,8,B,0^FS^PQ1,0,1,N\r\n^XZ\r\n");
             using (Form1 form = Open())
             using (Printer printer = new Printer())
             {
                 form.Press("button_zplPrintTest");
-                Assert.Equal(Bytes(Cls, "^XA\r\n^CFD,40,20^FO40,40^FDPrinter Test!^FS\r\n^FO120,120^FDSpeed 2^FS\r\n"
-                    + "^FO120,200^FDDensity 7^FS\r\n^FO176,256^FWN,0^SN0001,1,Y^FS\r\n"
-                    + "^FO16,16^GB448,288,8,B,0^FS^PQ1,0,1,N\r\n^XZ\r\n"), One(printer));
+                Assert.Equal(label, One(printer));
+
+                // The same label in centimetres; in inches, 2 x 1 is 406 x 203 dots at 203 dpi.
+                form.Get<RadioButton>("radioButton_zplCM").Checked = true;
+                form.Fill("textBox_zplWidth", "6");
+                form.Fill("textBox_zplHeight", "4");
+                form.Press("button_zplPrintTest");
+                Assert.Equal(label, One(printer));
+                form.Get<RadioButton>("radioButton_zplINCH").Checked = true;
+                form.Fill("textBox_zplWidth", "2");
+                form.Fill("textBox_zplHeight", "1");
+                form.Press("button_zplPrintTest");
+                Assert.Contains("^FO139,139^FWN,0^SN0001,1,Y^FS\r\n^FO16,16^GB374,171,8,B,0^FS", System.Text.Encoding.ASCII.GetString(One(printer)));
 
                 form.Fill("textBox_zplWidth", "6O");
                 Assert.Equal(new[] { "Incorrect label specification settings！" }, Answering(() => form.Press("button_zplPrintTest")));
@@ -94,6 +107,18 @@ namespace PTtestDemo.Tests
 
                 Assert.False(timer1.Enabled);
                 Assert.Equal(Enumerable.Repeat(Bytes("^XA^FDHi^FS^XZ"), 3), printer.Received());
+
+                // In hex mode the pairs go out as the bytes they stand for, on each copy.
+                form.Get<CheckBox>("checkBox_zplhex").Checked = true;
+                form.Fill("textBox_zplsend", "1B 40 d6 D0");
+                form.Fill("textBox_zplCopies", "2");
+                form.Press("button42");
+                PumpUntil(() => !timer1.Enabled);
+                Assert.Equal(Enumerable.Repeat(new byte[] { 0x1B, 0x40, 0xD6, 0xD0 }, 2), printer.Received());
+
+                form.Fill("textBox_zplsend", "1B 4G");
+                Assert.Equal(new[] { "十六进制数据不正确!\r\n(Incorrect hex data!)" }, Answering(() => form.Press("button42")));
+                Assert.Empty(printer.Received());
             }
         }
 
@@ -196,11 +221,10 @@ namespace PTtestDemo.Tests
                 }
                 form.Fill("textBox_pincode", "1234");
                 form.Press("button_pincode");
-                // The PIN is the one job that leaves its connection open; the next job closes it.
-                form.Press("button_printfontlist");
 
-                Assert.Equal(new[] { new byte[0], new byte[0], new byte[0], Bytes(new byte[] { 0x1F, 0x1B, 0x1F, 0xB1, 0x02, 0x03, 0x04 }, "1234"),
-                    Bytes(Cls, "^XA^WDE:*.*^XZ") }, printer.Received());
+                // Received() fails on a connection left open.
+                Assert.Equal(new[] { new byte[0], new byte[0], new byte[0], Bytes(new byte[] { 0x1F, 0x1B, 0x1F, 0xB1, 0x02, 0x03, 0x04 }, "1234") },
+                    printer.Received());
             }
         }
 
