@@ -69,12 +69,14 @@ namespace PTtestDemo
             textBox_zplsend.AppendText(text);
         }
 
+        private byte[] HexStrToBytes(string[] hexStrings)
+        {
+            return Array.ConvertAll(hexStrings, pair => Convert.ToByte(pair, 16));
+        }
+
         private string HexStrToStr(string[] hexStrings, Encoding encoding)
         {
-            byte[] bytes = new byte[hexStrings.Length];
-            for (int i = 0; i < hexStrings.Length; i++)
-                bytes[i] = Convert.ToByte(hexStrings[i], 16);
-            return encoding.GetString(bytes);
+            return encoding.GetString(HexStrToBytes(hexStrings));
         }
 
         private void timer1_Tick(object sender, EventArgs e)
@@ -478,7 +480,7 @@ namespace PTtestDemo
             try
             {
                 zplSendData = checkBox_zplhex.Checked
-                    ? Array.ConvertAll(textBox_zplsend.Text.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries), pair => Convert.ToByte(pair, 16))
+                    ? HexStrToBytes(textBox_zplsend.Text.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
                     : System.Text.Encoding.GetEncoding(EncodingType).GetBytes(textBox_zplsend.Text);
             }
             catch
