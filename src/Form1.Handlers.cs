@@ -356,26 +356,26 @@ namespace PTtestDemo
 
         private void button_selectDownloadFont_Click(object sender, EventArgs e)
         {
-            OpenFileDialog openFileFolderdetal = new OpenFileDialog();
+            OpenFileDialog openFileDialog = new OpenFileDialog();
             // One file is uploaded at a time.
-            openFileFolderdetal.Multiselect = false;
-            openFileFolderdetal.Title = selectFiles;
-            openFileFolderdetal.Filter = "TTF(*.TTF)|*.TTF|ZPL(*.ZPL)|*.ZPL|All File(*.*)|*.*";
+            openFileDialog.Multiselect = false;
+            openFileDialog.Title = selectFiles;
+            openFileDialog.Filter = "TTF(*.TTF)|*.TTF|ZPL(*.ZPL)|*.ZPL|All File(*.*)|*.*";
 
             string fontindexheader = "~DUE:";
             string fontname, fontchangdu;
             int blocksize = 7168;
 
 
-            if (openFileFolderdetal.ShowDialog() == DialogResult.OK)
+            if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
-                string fontdelcmd = "^XA^WDE:*.*^XZ";
-                string fontdetalpath = openFileFolderdetal.FileName;
-                FileInfo fileInfo3 = new FileInfo(fontdetalpath);
-                fontname = Path.GetFileNameWithoutExtension(openFileFolderdetal.FileName);
-                fontchangdu = fileInfo3.Length.ToString();
+                string fontlistcmd = "^XA^WDE:*.*^XZ";
+                string fontpath = openFileDialog.FileName;
+                FileInfo fileInfo = new FileInfo(fontpath);
+                fontname = Path.GetFileNameWithoutExtension(openFileDialog.FileName);
+                fontchangdu = fileInfo.Length.ToString();
 
-                byte[] fileData = File.ReadAllBytes(fontdetalpath);
+                byte[] fileData = File.ReadAllBytes(fontpath);
                 int fileDataLength = fileData.Length;
                 // The file is split into 7168-byte blocks, rounding up. A 20000-byte file gives 3
                 // packets of 7168, 7168 and 5664 bytes. An empty file gives 0 packets, so only the
@@ -422,7 +422,7 @@ namespace PTtestDemo
                     SendData_Printer(cls);
                     // After the upload, ^WD lists the files stored on E:, so the new font can be
                     // seen in the printout.
-                    SendData_Printer(fontdelcmd);
+                    SendData_Printer(fontlistcmd);
                     Close_Printer();
                 }
             }
@@ -516,28 +516,28 @@ namespace PTtestDemo
                 // Turning hex mode on converts the text to bytes using the system ANSI code page
                 // and shows each byte as a two-digit hex value followed by a space. For example,
                 // "A1" becomes "41 31 ".
-                byte[] s1 = System.Text.Encoding.Default.GetBytes(textBox_zplsend.Text);
+                byte[] bytes = System.Text.Encoding.Default.GetBytes(textBox_zplsend.Text);
                 textBox_zplsend.Clear();
-                for (int i = 0; i < s1.Length; i++)
-                    strSend += (s1[i].ToString("X").PadLeft(2, '0') + " ");
+                for (int i = 0; i < bytes.Length; i++)
+                    strSend += (bytes[i].ToString("X").PadLeft(2, '0') + " ");
                 RecAppendzpl(strSend);
             }
             else
             {
                 // Turning hex mode off reads the text back as space-separated hex pairs. If that
                 // parse fails, the original text is restored, so a bad edit is not lost.
-                string text_v = textBox_zplsend.Text;
+                string hexText = textBox_zplsend.Text;
 
                 try
                 {
                     textBox_zplsend.Clear();
-                    string[] hexStrings = text_v.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                    string[] hexStrings = hexText.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                     strSend = HexStrToStr(hexStrings, System.Text.Encoding.Default);
                     RecAppendzpl(strSend);
                 }
                 catch
                 {
-                    textBox_zplsend.Text = text_v;
+                    textBox_zplsend.Text = hexText;
                 }
 
             }
@@ -717,7 +717,7 @@ namespace PTtestDemo
         private void button_gap_detection_Click(object sender, EventArgs e)
         {
             byte[] gap_detectionverification = new byte[] { 31, 27, 31, 118, 2, 3, 4, 9, 9, 9 };
-            byte[] zero = new byte[1];
+            byte[] detection_mode = new byte[1];
             byte[] twentytwo = new byte[1];
             twentytwo[0] = 22;
             if (Connect_Printer())
@@ -726,15 +726,15 @@ namespace PTtestDemo
                 // byte stays 0, and the fixed byte 22 is always sent after it.
                 if (comboBox_gap_detection.SelectedIndex == 0)
                 {
-                    zero[0] = 120;
+                    detection_mode[0] = 120;
                 }
                 else if (comboBox_gap_detection.SelectedIndex == 1)
                 {
-                    zero[0] = 135;
+                    detection_mode[0] = 135;
                 }
 
                 SendData_Printer(gap_detectionverification);
-                SendData_Printer(zero);
+                SendData_Printer(detection_mode);
                 SendData_Printer(twentytwo);
 
                 Close_Printer();
@@ -821,7 +821,7 @@ namespace PTtestDemo
         private void button_DHCP_setting_Click(object sender, EventArgs e)
         {
             //DHCP设置
-            byte[] DHCP_test = new byte[] { 0x1F, 0x1B, 0x1F, 0x10, 0x13, 0x14, 0x15, 0x19, 0x18, 0x17 };
+            byte[] DHCP_command = new byte[] { 0x1F, 0x1B, 0x1F, 0x10, 0x13, 0x14, 0x15, 0x19, 0x18, 0x17 };
             byte[] acquisition_method = new byte[1];
 
             if (Connect_Printer())
@@ -835,7 +835,7 @@ namespace PTtestDemo
                     acquisition_method[0] = 0x11;
                 }
 
-                SendData_Printer(DHCP_test);
+                SendData_Printer(DHCP_command);
                 SendData_Printer(acquisition_method);
 
                 Close_Printer();
@@ -893,32 +893,32 @@ namespace PTtestDemo
             // Names are encoded as ASCII, so any non-ASCII character is sent as '?'. 0x3B
             // separates the classic name from the BLE name, and 0x00 ends the command. An empty
             // BLE name leaves out the separator and the second name.
-            byte[] classicFrontPart = System.Text.Encoding.ASCII.GetBytes(textBox_sppBluetooth_name.Text);
-            byte[] bleFrontPart = System.Text.Encoding.ASCII.GetBytes(textBox_bleBluetooth_name.Text);
+            byte[] classicName = System.Text.Encoding.ASCII.GetBytes(textBox_sppBluetooth_name.Text);
+            byte[] bleName = System.Text.Encoding.ASCII.GetBytes(textBox_bleBluetooth_name.Text);
 
 
-            byte[] bleCmd = new byte[1];
-            byte[] classicCmd = new byte[1];
+            byte[] separator = new byte[1];
+            byte[] terminator = new byte[1];
 
-            bleCmd[0] = 0x3b;
-            classicCmd[0] = 0x00;
+            separator[0] = 0x3b;
+            terminator[0] = 0x00;
 
             if (Connect_Printer())
             {
                 if (textBox_bleBluetooth_name.TextLength == 0)
                 {
                     SendData_Printer(command);
-                    SendData_Printer(classicFrontPart);
-                    SendData_Printer(classicCmd);
+                    SendData_Printer(classicName);
+                    SendData_Printer(terminator);
                     Close_Printer();
                 }
                 else
                 {
                     SendData_Printer(command);
-                    SendData_Printer(classicFrontPart);
-                    SendData_Printer(bleCmd);
-                    SendData_Printer(bleFrontPart);
-                    SendData_Printer(classicCmd);
+                    SendData_Printer(classicName);
+                    SendData_Printer(separator);
+                    SendData_Printer(bleName);
+                    SendData_Printer(terminator);
                     Close_Printer();
                 }
             }
@@ -997,22 +997,22 @@ namespace PTtestDemo
             // Each setting is its 7-byte command followed by 4 address bytes, which is 11 bytes.
             // All three are joined into 33 bytes and written in a single send, in the order IP,
             // mask, gateway.
-            byte[] iP = new byte[ip_command.Length + ip_address_data.Length];
-            Array.Copy(ip_command, 0, iP, 0, ip_command.Length);
-            Array.Copy(ip_address_data, 0, iP, ip_command.Length, ip_address_data.Length);
+            byte[] ip = new byte[ip_command.Length + ip_address_data.Length];
+            Array.Copy(ip_command, 0, ip, 0, ip_command.Length);
+            Array.Copy(ip_address_data, 0, ip, ip_command.Length, ip_address_data.Length);
 
             #endregion
             #region//子网掩码
 
 
             byte[] subnetmask_command = new byte[] { 0x1F, 0x1B, 0x1F, 0x91, 0x00, 0x49, 0x45 };
-            string[] subntmask_parts = ipAddressControl_same_segment_subnet_mask.Text.Split('.');
+            string[] subnetmask_parts = ipAddressControl_same_segment_subnet_mask.Text.Split('.');
             byte[] subnetmask_data = new byte[4];
 
-            subnetmask_data[0] = byte.Parse(subntmask_parts[0]);
-            subnetmask_data[1] = byte.Parse(subntmask_parts[1]);
-            subnetmask_data[2] = byte.Parse(subntmask_parts[2]);
-            subnetmask_data[3] = byte.Parse(subntmask_parts[3]);
+            subnetmask_data[0] = byte.Parse(subnetmask_parts[0]);
+            subnetmask_data[1] = byte.Parse(subnetmask_parts[1]);
+            subnetmask_data[2] = byte.Parse(subnetmask_parts[2]);
+            subnetmask_data[3] = byte.Parse(subnetmask_parts[3]);
             byte[] subnetMask = new byte[subnetmask_command.Length + subnetmask_data.Length];
             Array.Copy(subnetmask_command, 0, subnetMask, 0, subnetmask_command.Length);
             Array.Copy(subnetmask_data, 0, subnetMask, subnetmask_command.Length, subnetmask_data.Length);
@@ -1022,25 +1022,25 @@ namespace PTtestDemo
 
 
             byte[] gateway_command = new byte[] { 0x1F, 0x1B, 0x1F, 0x91, 0x00, 0x49, 0x46 };
-            string[] parts = ipAddressControl_same_segment_gateway.Text.Split('.');
-            byte[] sendData = new byte[4];
+            string[] gateway_parts = ipAddressControl_same_segment_gateway.Text.Split('.');
+            byte[] gateway_data = new byte[4];
 
-            sendData[0] = byte.Parse(parts[0]);
-            sendData[1] = byte.Parse(parts[1]);
-            sendData[2] = byte.Parse(parts[2]);
-            sendData[3] = byte.Parse(parts[3]);
+            gateway_data[0] = byte.Parse(gateway_parts[0]);
+            gateway_data[1] = byte.Parse(gateway_parts[1]);
+            gateway_data[2] = byte.Parse(gateway_parts[2]);
+            gateway_data[3] = byte.Parse(gateway_parts[3]);
 
-            byte[] getway = new byte[gateway_command.Length + sendData.Length];
-            Array.Copy(gateway_command, 0, getway, 0, gateway_command.Length);
-            Array.Copy(sendData, 0, getway, gateway_command.Length, sendData.Length);
+            byte[] gateway = new byte[gateway_command.Length + gateway_data.Length];
+            Array.Copy(gateway_command, 0, gateway, 0, gateway_command.Length);
+            Array.Copy(gateway_data, 0, gateway, gateway_command.Length, gateway_data.Length);
 
             #endregion
 
 
-            byte[] combinedData = new byte[iP.Length + subnetMask.Length + getway.Length];
-            Array.Copy(iP, 0, combinedData, 0, iP.Length);
-            Array.Copy(subnetMask, 0, combinedData, iP.Length, subnetMask.Length);
-            Array.Copy(getway, 0, combinedData, iP.Length + subnetMask.Length, getway.Length);
+            byte[] combinedData = new byte[ip.Length + subnetMask.Length + gateway.Length];
+            Array.Copy(ip, 0, combinedData, 0, ip.Length);
+            Array.Copy(subnetMask, 0, combinedData, ip.Length, subnetMask.Length);
+            Array.Copy(gateway, 0, combinedData, ip.Length + subnetMask.Length, gateway.Length);
 
             if (Connect_Printer())
             {
