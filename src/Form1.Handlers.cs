@@ -172,23 +172,18 @@ namespace PTtestDemo
             string formatnumber = "1";
 
             zpl_test = "^XA" + CRLF;
-            // The same text boxes are parsed again here, and the try block above has already
-            // proved they are numeric. label_width and label_height therefore always equal iwidth
-            // and iheight.
-            int label_width = (int)(int.Parse(textBox_zplWidth.Text.Trim()) * unit * dpi);
-            int label_height = (int)(int.Parse(textBox_zplHeight.Text.Trim()) * unit * dpi);
 
             zpl_test += "^CFD,40,20";
             zpl_test += "^FO" + (5 * dpi).ToString() + "," + (5 * dpi).ToString();
             zpl_test += "^FD" + line1 + "^FS" + CRLF;
-            zpl_test += "^FO" + (label_width / 4).ToString() + "," + (15 * dpi).ToString();
+            zpl_test += "^FO" + (iwidth / 4).ToString() + "," + (15 * dpi).ToString();
             zpl_test += "^FD" + line2 + "^FS" + CRLF;
-            zpl_test += "^FO" + (label_width / 4).ToString() + "," + (25 * dpi).ToString();
+            zpl_test += "^FO" + (iwidth / 4).ToString() + "," + (25 * dpi).ToString();
             zpl_test += "^FD" + line3 + "^FS" + CRLF;
 
             // This places the serial number field centred horizontally and 8 mm above the bottom
             // edge. At 8 dpi on a 480 by 320 dot label, that gives ^FO176,256.
-            zpl_test += "^FO" + (label_width / 2 - dpi * 4 * 2).ToString() + "," + (label_height - 8 * dpi).ToString();
+            zpl_test += "^FO" + (iwidth / 2 - dpi * 4 * 2).ToString() + "," + (iheight - 8 * dpi).ToString();
             zpl_test += "^FWN,0";
             // ^SN prints a serial number that starts at savename and increases by formatnumber on
             // each copy. The Y parameter adds leading zeros, so the copies read 0001, 0002, and so
@@ -197,7 +192,7 @@ namespace PTtestDemo
             zpl_test += "^FO" + (2 * dpi).ToString() + "," + (2 * dpi).ToString();
             // The border is inset 2 mm on each side, so it is 4 mm smaller than the label in each
             // direction. Its line thickness is dpi dots, which is 1 mm.
-            zpl_test += "^GB" + (label_width - 4 * dpi).ToString() + "," + (label_height - 4 * dpi).ToString() + "," + (dpi).ToString() + ",B,0";
+            zpl_test += "^GB" + (iwidth - 4 * dpi).ToString() + "," + (iheight - 4 * dpi).ToString() + "," + dpi.ToString() + ",B,0";
             zpl_test += "^FS";
 
             // The copy count comes from the raw text box, not from the parsed icopy. It has still
@@ -414,7 +409,7 @@ namespace PTtestDemo
                             // The progress value is computed before the block counter is updated,
                             // so it never reaches 100 inside the loop. The line after the loop
                             // sets 100 explicitly.
-                            progressBar.Value = (int)(100 * i / numPackets);
+                            progressBar.Value = 100 * i / numPackets;
                         }));
                     }
                     progressBar.Value = 100;
