@@ -127,7 +127,7 @@ namespace PTtestDemo
             progressBar_appdownload.Value = 100;
         }
 
-        #region TSPL
+        #region ZPL test print and fonts
         private void button_zplPrintTest_Click(object sender, EventArgs e)
         {
             if (g_is_chn)
@@ -665,10 +665,6 @@ namespace PTtestDemo
                     }
                 }
             }
-            else
-            {
-
-            }
         }
         private void textBox_width_KeyPress(object sender, KeyPressEventArgs e)
         {
@@ -694,10 +690,6 @@ namespace PTtestDemo
                         textBox_high.SelectionStart = textBox_high.Text.Length;
                     }
                 }
-            }
-            else
-            {
-
             }
         }
         private void textBox_high_KeyPress(object sender, KeyPressEventArgs e)
