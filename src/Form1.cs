@@ -239,8 +239,9 @@ namespace PTtestDemo
 
                 comboBox1_demo.SelectedIndex = 0;
                 comboBox1_demo.DropDownStyle = ComboBoxStyle.DropDownList;
-                // These lists are not filled in this method, so their index-0 defaults rely on
-                // items already present in each list.
+                // comboBox__First_test, comboBox__first_detection, comboBox_heibiao and
+                // comboBox__line_fade are not filled in this method, so their index-0 defaults rely
+                // on items already present in each list.
                 comboBox__First_test.SelectedIndex = 0;
                 comboBox__First_test.DropDownStyle = ComboBoxStyle.DropDownList;
                 comboBox__prevent_Sticky_paper.SelectedIndex = 0;
@@ -249,13 +250,10 @@ namespace PTtestDemo
                 comboBox__first_detection.DropDownStyle = ComboBoxStyle.DropDownList;
                 comboBox__sensor_sensitivity_select.SelectedIndex = 0;
                 comboBox__sensor_sensitivity_select.DropDownStyle = ComboBoxStyle.DropDownList;
-                comboBox__prevent_Sticky_paper.SelectedIndex = 0;
-                comboBox__prevent_Sticky_paper.DropDownStyle = ComboBoxStyle.DropDownList;
                 comboBox_heibiao.SelectedIndex = 0;
                 comboBox_heibiao.DropDownStyle = ComboBoxStyle.DropDownList;
                 comboBox__line_fade.SelectedIndex = 0;
                 comboBox__line_fade.DropDownStyle = ComboBoxStyle.DropDownList;
-                comboBox4.SelectedIndex = 0;
                 // Index 3 needs at least four speed entries already in the list. Index 6 for
                 // density on the next list needs at least seven.
                 comboBox_speed_select.SelectedIndex = 3;
@@ -278,12 +276,9 @@ namespace PTtestDemo
                 comboBox1_direction.DropDownStyle = ComboBoxStyle.DropDownList;
                 comboBox8.SelectedIndex = 0;
                 comboBox8.DropDownStyle = ComboBoxStyle.DropDownList;
-                comboBox1_demo.SelectedIndex = 0;
-                comboBox1_demo.DropDownStyle = ComboBoxStyle.DropDownList;
                 comboBox1_demoo.SelectedIndex = 0;
                 comboBox1_demoo.DropDownStyle = ComboBoxStyle.DropDownList;
                 comboBox_modechanged.SelectedIndex = 0;
-                comboBox2_usb.SelectedIndex = 0;
                 comboBox2_printcount.SelectedIndex = 0;
                 comboBox_reprint.SelectedIndex = 0;
                 comboBox_esc.SelectedIndex = 0;
@@ -292,15 +287,12 @@ namespace PTtestDemo
                 // index 1 instead.
                 comboBox_SetLanguage.SelectedIndex = 0;
                 comboBox_SetLanguage.DropDownStyle = ComboBoxStyle.DropDownList;
-                comboBox_SetCodepage.SelectedIndex = 0;
                 comboBox_PECopy.SelectedIndex = 0;
                 comboBox_PECopy.DropDownStyle = ComboBoxStyle.DropDownList;
                 comboBox_density.SelectedIndex = 0;
                 comboBox_density.DropDownStyle = ComboBoxStyle.DropDownList;
                 comboBox_LEDSetting.SelectedIndex = 0;
                 comboBox_LEDSetting.DropDownStyle = ComboBoxStyle.DropDownList;
-                comboBox_SetLanguage.SelectedIndex = 0;
-                comboBox_SetLanguage.DropDownStyle = ComboBoxStyle.DropDownList;
                 comboBox_SetCodepage.SelectedIndex = 0;
                 comboBox_SetCodepage.DropDownStyle = ComboBoxStyle.DropDownList;
                 comboBox_ips_fm1.SelectedIndex = 0;
@@ -557,13 +549,10 @@ namespace PTtestDemo
                 comboBox__first_detection.DropDownStyle = ComboBoxStyle.DropDownList;
                 comboBox__sensor_sensitivity_select.SelectedIndex = 0;
                 comboBox__sensor_sensitivity_select.DropDownStyle = ComboBoxStyle.DropDownList;
-                comboBox__prevent_Sticky_paper.SelectedIndex = 0;
-                comboBox__prevent_Sticky_paper.DropDownStyle = ComboBoxStyle.DropDownList;
                 comboBox_heibiao.SelectedIndex = 0;
                 comboBox_heibiao.DropDownStyle = ComboBoxStyle.DropDownList;
                 comboBox__line_fade.SelectedIndex = 0;
                 comboBox__line_fade.DropDownStyle = ComboBoxStyle.DropDownList;
-                comboBox4.SelectedIndex = 0;
                 comboBox_speed_select.SelectedIndex = 3;
                 comboBox_speed_select.DropDownStyle = ComboBoxStyle.DropDownList;
                 comboBox_density_select.SelectedIndex = 6;
