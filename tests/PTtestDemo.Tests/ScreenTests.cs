@@ -13,9 +13,9 @@ using static PTtestDemo.Tests.Harness;
 namespace PTtestDemo.Tests
 {
     /// <summary>
-    /// The start, and each job that stays on the screen, through the form's own controls.
+    /// The start, and what stays on the screen, through the form's own controls.
     /// </summary>
-    public class ScreenJobTests
+    public class ScreenTests
     {
         static readonly string Languages = AppDomain.CurrentDomain.BaseDirectory + "Languages";
 

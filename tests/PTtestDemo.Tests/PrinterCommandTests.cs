@@ -8,10 +8,10 @@ using static PTtestDemo.Tests.Harness;
 namespace PTtestDemo.Tests
 {
     /// <summary>
-    /// Each job that sends to the printer, through the form's own buttons, with the exact bytes
-    /// that reach the test's printer.
+    /// Each command that the form sends to the printer, through its own buttons, with the exact
+    /// bytes that reach the test's printer.
     /// </summary>
-    public class PrinterJobTests
+    public class PrinterCommandTests
     {
         static readonly byte[] Cls = { 0x1B, 0x40 };
 
