@@ -323,8 +323,7 @@ namespace PTtestDemo
             deletFontform.Controls.Add(deletFontinputBox);
             deletFontform.Controls.Add(deletFontokButton);
 
-            DialogResult result = deletFontform.ShowDialog();
-            if (result == DialogResult.OK)
+            if (deletFontform.ShowDialog() == DialogResult.OK)
             {
                 string input = deletFontinputBox.Text.Trim(); 
                 command = command + input + "^XZ";
@@ -927,8 +926,7 @@ namespace PTtestDemo
 
             if (Connect_Printer())
             {
-                string inputText = textBox_pincode.Text;
-                byte[] sendData = System.Text.Encoding.Default.GetBytes(inputText);
+                byte[] sendData = System.Text.Encoding.Default.GetBytes(textBox_pincode.Text);
 
                 // The connection is opened before validation, so each rejected input closes it
                 // again before returning.
